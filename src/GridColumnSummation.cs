@@ -1,0 +1,46 @@
+using System.Windows.Forms;
+
+//Syncfusion References
+using Syncfusion.Grouping;
+using Syncfusion.Windows.Forms.Grid;
+using Syncfusion.Styles;
+using Syncfusion.Data;
+
+using Sage.Windows.Forms;
+using Sage.AOF;
+
+namespace Sage.Windows.Forms.AOF
+{
+	/// <summary>
+	/// Sums the text of every data row in one column; the column index is set by the totals agent
+	/// before each calculation.
+	/// </summary>
+	public class GridColumnSummation : GridCalculationBase
+	{
+		/// <summary>
+		/// Computes the column wise total for the grid column specified using GridColumnIndex Property
+		/// </summary>
+		/// <returns>The Sum of all the numbers in the grid column.</returns>
+		protected override decimal OnCalculate()
+		{
+			decimal dt = 0;
+			try
+			{
+				// Rows start at 1 because row 0 is the header row.
+				for (int t = 1; t <= this.GridReference.Model.RowCount; t++)
+				{
+					string cellValue = this.GridReference.Model[t, GridColumnIndex].Text;
+					// Empty cells count as zero; any text decimal.Parse rejects throws and ends in
+					// the catch below.
+					dt += decimal.Parse((cellValue.Length > 0) ? cellValue : "0");
+				}
+			}
+			catch
+			{
+				// One unparsable cell sets the whole total to zero instead of a partial sum.
+				dt = 0;
+			}
+			return dt;
+		}
+	}
+}
