@@ -114,6 +114,7 @@ namespace Sage.Windows.Forms.AOF.Tests
 			this.grid.Model[1, 2].Format = "000";
 			this.agent.CalculateTotals();
 			Assert.Equal("022", totals[1, 2].Text);
+			Assert.Equal(typeof(int), totals[1, 2].CellValueType);
 			Assert.Equal(2m, totals[1, 3].CellValue);
 		}
 
