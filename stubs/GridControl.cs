@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using Syncfusion.Data;
 using Syncfusion.Grouping;
 using Syncfusion.Styles;
+using Syncfusion.Windows.Forms.Grid;
 
 namespace Syncfusion.Windows.Forms.Grid
 {
@@ -328,7 +329,7 @@ namespace Syncfusion.Data
 	public class GridBoundColumn
 	{
 		public string MappingName { get; set; }
-		public Syncfusion.Windows.Forms.Grid.GridStyleInfo StyleInfo { get; set; }
+		public GridStyleInfo StyleInfo { get; set; }
 	}
 }
 
@@ -339,7 +340,7 @@ namespace Syncfusion.Grouping
 	/// </summary>
 	public class GridBinder
 	{
-		internal Syncfusion.Windows.Forms.Grid.GridDataBoundGrid Grid;
+		internal GridDataBoundGrid Grid;
 
 		public readonly List<GridBoundColumn> InternalColumns = new List<GridBoundColumn>();
 
