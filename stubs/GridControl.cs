@@ -74,7 +74,8 @@ namespace Syncfusion.Windows.Forms.Grid
 		/// Cells by column, then row; a cell is made on first use.
 		/// </summary>
 		List<Dictionary<int, GridStyleInfo>> cells = new List<Dictionary<int, GridStyleInfo>>() { new Dictionary<int, GridStyleInfo>() };
-		List<int> widths = new List<int>() { 64 };
+		const int DefaultColWidth = 64;
+		List<int> widths = new List<int>() { DefaultColWidth };
 		Rectangle? gridBounds;
 		int leftColIndex = 1;
 
@@ -117,7 +118,7 @@ namespace Syncfusion.Windows.Forms.Grid
 				for (int col = this.ColCount; col < value; col++)
 				{
 					this.cells.Add(new Dictionary<int, GridStyleInfo>());
-					this.widths.Add(64);
+					this.widths.Add(DefaultColWidth);
 				}
 			}
 		}
