@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 
 //Syncfusion References
@@ -31,13 +32,14 @@ namespace Sage.Windows.Forms.AOF
 				{
 					string cellValue = this.GridReference.Model[t, GridColumnIndex].Text;
 					// Empty cells count as zero; any text decimal.Parse rejects throws and ends in
-					// the catch below.
+					// the catch below; a missing GridReference is not caught.
 					dt += decimal.Parse((cellValue.Length > 0) ? cellValue : "0");
 				}
 			}
-			catch
+			catch (Exception e) when (e is FormatException || e is OverflowException)
 			{
-				// One unparsable cell sets the whole total to zero instead of a partial sum.
+				// One unparsable cell, or a total too large for decimal, sets the whole total to
+				// zero instead of a partial sum.
 				dt = 0;
 			}
 			return dt;

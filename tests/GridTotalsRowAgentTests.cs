@@ -89,7 +89,7 @@ namespace Sage.Windows.Forms.AOF.Tests
 		}
 
 		[Fact]
-		public void SummationCountsEmptyCellsAsZeroAndIsZeroOnText()
+		public void SummationCountsEmptyCellsAsZeroIsZeroOnTextAndNeedsAGrid()
 		{
 			this.agent.ColumnWiseTotalsInfo.Add("Item", new GridColumnSummation());
 			this.agent.ColumnWiseTotalsInfo.Add("Quantity", new GridColumnSummation());
@@ -97,6 +97,7 @@ namespace Sage.Windows.Forms.AOF.Tests
 
 			Assert.Equal(5m, totals[1, 2].CellValue);
 			Assert.Equal(0m, totals[1, 1].CellValue);
+			Assert.Throws<NullReferenceException>(() => new GridColumnSummation().Calculate());
 		}
 
 		[Fact]
