@@ -24,25 +24,25 @@ namespace Sage.Windows.Forms.AOF
 		/// <returns>The Sum of all the numbers in the grid column.</returns>
 		protected override decimal OnCalculate()
 		{
-			decimal dt = 0;
+			decimal total = 0;
 			try
 			{
 				// Rows start at 1 because row 0 is the header row.
-				for (int t = 1; t <= this.GridReference.Model.RowCount; t++)
+				for (int rowIndex = 1; rowIndex <= this.GridReference.Model.RowCount; rowIndex++)
 				{
-					string cellValue = this.GridReference.Model[t, GridColumnIndex].Text;
+					string cellValue = this.GridReference.Model[rowIndex, GridColumnIndex].Text;
 					// Empty cells count as zero; any text decimal.Parse rejects throws and ends in
 					// the catch below; a missing GridReference is not caught.
-					dt += decimal.Parse((cellValue.Length > 0) ? cellValue : "0");
+					total += decimal.Parse((cellValue.Length > 0) ? cellValue : "0");
 				}
 			}
 			catch (Exception e) when (e is FormatException || e is OverflowException)
 			{
 				// One unparsable cell, or a total too large for decimal, sets the whole total to
 				// zero instead of a partial sum.
-				dt = 0;
+				total = 0;
 			}
-			return dt;
+			return total;
 		}
 	}
 }
