@@ -51,10 +51,8 @@ namespace Sage.Windows.Forms.AOF
 			// Shrinks the data grid by one row height so the totals grid fits below it, e.g. a
 			// height of 300 with row height 20 becomes 280.
 			this.GridReference.GridBounds = new Rectangle(this.GridReference.GridBounds.X, this.GridReference.GridBounds.Y, this.GridReference.GridBounds.Width, this.GridReference.GridBounds.Height - this.GridReference.DefaultRowHeight);
-			int _h = this.GridReference.GridBounds.Height + this.GridReference.DefaultRowHeight;
-			// _h adds back the row height just subtracted, so the totals grid starts exactly at
-			// the bottom of the reduced grid bounds.
-			this.totalsGrid.Location = new Point(0, _h - this.GridReference.DefaultRowHeight);
+			// The totals grid starts at the height of the reduced grid bounds, in the row freed.
+			this.totalsGrid.Location = new Point(0, this.GridReference.GridBounds.Height);
 			this.totalsGrid.Size = new Size(this.GridReference.ClientSize.Width, this.GridReference.DefaultRowHeight);
 		}
 
