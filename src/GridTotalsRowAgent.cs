@@ -78,8 +78,8 @@ namespace Sage.Windows.Forms.AOF
 			string colName = GridUtility.GetColumnName(this.GridReference, colIndex);
 			if (this._TotalsInfo.ContainsKey(colName))
 			{
-				GridCalculationBase calculation = this._TotalsInfo[colName] as GridCalculationBase;
-				if ((calculation != null))
+				GridCalculationBase calculation = this._TotalsInfo[colName];
+				if (calculation != null)
 				{
 					// Index is reassigned on every call because columns can be moved, changing a
 					// name's index.
@@ -102,7 +102,7 @@ namespace Sage.Windows.Forms.AOF
 		{
 			if (disposing)
 			{
-				if ((this.totalsGrid) != null)
+				if (this.totalsGrid != null)
 				{
 					UnRegisterGridEvents();
 					GridReference.Controls.Remove(this.totalsGrid);
@@ -116,7 +116,7 @@ namespace Sage.Windows.Forms.AOF
 		{
 			// Creates the totals grid only once, and only when the bound grid already has rows,
 			// since row 1 is used for format copying.
-			if ((this.totalsGrid) != null || this.GridReference.Model.RowCount <= 0)
+			if (this.totalsGrid != null || this.GridReference.Model.RowCount <= 0)
 				return;
 
 			this.totalsGrid = new GridControl();
