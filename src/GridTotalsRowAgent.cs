@@ -61,15 +61,15 @@ namespace Sage.Windows.Forms.AOF
 		/// </summary>
 		public void CalculateTotals()
 		{
-			int calIndex = 0;
+			int colIndex = 0;
 			foreach (GridBoundColumn evalCol in this.GridReference.Binder.InternalColumns)
 			{
-				calIndex = GridUtility.GetColumnIndex(this.GridReference, evalCol.MappingName);
-				CalculateTotal(calIndex);
+				colIndex = GridUtility.GetColumnIndex(this.GridReference, evalCol.MappingName);
+				CalculateTotal(colIndex);
 				// Copies format and value type from the first data row so totals display like the
 				// column's cells.
-				this.totalsGrid[1, calIndex].Format = this.GridReference.Model[1, calIndex].Format;
-				this.totalsGrid[1, calIndex].CellValueType = this.GridReference.Model[1, calIndex].CellValueType;
+				this.totalsGrid[1, colIndex].Format = this.GridReference.Model[1, colIndex].Format;
+				this.totalsGrid[1, colIndex].CellValueType = this.GridReference.Model[1, colIndex].CellValueType;
 			}
 		}
 
@@ -201,8 +201,8 @@ namespace Sage.Windows.Forms.AOF
             {
                 // Throws KeyNotFoundException if a cell's Description has no entry in
                 // _TotalsCellInfo.
-                GridStyleInfo _ci = this._TotalsCellInfo[e.Style.Description];
-                e.Style.ModifyStyle(_ci, StyleModifyType.Override);
+                GridStyleInfo _cellInfo = this._TotalsCellInfo[e.Style.Description];
+                e.Style.ModifyStyle(_cellInfo, StyleModifyType.Override);
                 e.Style.Borders.Top = new GridBorder(GridBorderStyle.Solid, Color.Orange, GridBorderWeight.ExtraThick);
                 e.Style.Borders.Bottom = new GridBorder(GridBorderStyle.Solid, Color.Orange, GridBorderWeight.Thick);
                 e.Style.TextAlign = GridTextAlign.Right; 
