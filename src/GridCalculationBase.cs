@@ -19,7 +19,7 @@ namespace Sage.Windows.Forms.AOF
 	/// <remarks>
 	/// <para>ICalculation classes provide support and perform calculations for totals.</para>
 	/// </remarks>
-	public abstract class GridCalculationBase : Sage.Windows.Forms.AOF.ICalculation, IRequireGridDataBoundGrid
+	public abstract class GridCalculationBase : ICalculation, IRequireGridDataBoundGrid
 	{
 		GridDataBoundGrid _gridReference;
 		int _colIndex;
